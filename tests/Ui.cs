@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Plugin.UI.LogWindow.Tests
+{
+    static class Ui
+    {
+        /// <summary>
+        /// The control named name among parent's controls, at any depth.
+        /// </summary>
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+    }
+}
