@@ -22,7 +22,7 @@ class FilterHolder
         if (_filter is LevelRangeFilter)
         {
             var lrf = (LevelRangeFilter)_filter;
-            return String.Format("RangeFilter: {0}-{1}",lrf.LevelMin.DisplayName, lrf.LevelMax.DisplayName);
+            return String.Format("RangeFilter: {0}-{1}",lrf.LevelMin?.DisplayName, lrf.LevelMax?.DisplayName);
         } 
         else if (_filter is LevelMatchFilter)
         {

@@ -60,5 +60,22 @@ namespace Plugin.UI.LogWindow.Tests
                 Assert.Null(dialog.NewFilter);
             }
         }
+
+        [Fact]
+        public void StringFilterWithBlankRegexMatchesOnItsString()
+        {
+            var filter = (StringMatchFilter)AddFilter(2, dialog =>
+                Ui.Find<TextBox>(dialog, "textValue2").Text = "foo");
+            filter.ActivateOptions();
+
+            Assert.Null(filter.RegexToMatch);
+            Assert.Equal(FilterDecision.Neutral, filter.Decide(Event("bar")));
+            Assert.Equal(FilterDecision.Accept, filter.Decide(Event("foo")));
+        }
+
+        static LoggingEvent Event(string message)
+        {
+            return new LoggingEvent(typeof(AddFilterDialogTests), null, "Test", Level.Info, message, null);
+        }
     }
 }

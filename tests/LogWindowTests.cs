@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Host;
-using log4net;
 using log4net.Core;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -14,46 +11,8 @@ namespace Plugin.UI.LogWindow.Tests
     /// <summary>
     /// The log window's jobs, run through the host program's main window.
     /// </summary>
-    public class LogWindowTests : IDisposable
+    public class LogWindowTests : HostTest
     {
-        readonly MainForm host = new MainForm();
-        readonly ILog log = LogManager.GetLogger("Test");
-
-        public LogWindowTests()
-        {
-            host.Show();
-        }
-
-        public void Dispose()
-        {
-            host.Dispose();
-        }
-
-        ToolStripMenuItem MenuItem
-        {
-            get { return (ToolStripMenuItem)((ToolStripMenuItem)host.MainMenuStrip.Items[0]).DropDownItems[0]; }
-        }
-
-        /// <summary>
-        /// Clicks the plug-in's menu item and returns the log window it shows.
-        /// </summary>
-        LogDock Open()
-        {
-            MenuItem.PerformClick();
-            Application.DoEvents();
-            return host.DockPanel.Contents.OfType<LogDock>().Single();
-        }
-
-        static ListView List(LogDock dock)
-        {
-            return Ui.Find<ListView>(dock, "listLog");
-        }
-
-        static void ContextMenu(LogDock dock, string text)
-        {
-            List(dock).ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
-        }
-
         [Fact]
         public void LoadingPutsTheItemInTheViewMenuAndLogsTheRestart()
         {
@@ -123,8 +82,7 @@ namespace Plugin.UI.LogWindow.Tests
             LogDock dock = Open();
             ListViewItem row = List(dock).Items[0];
             row.Selected = true;
-            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(List(dock), new object[] { EventArgs.Empty });
+            Ui.Raise(List(dock), "OnDoubleClick", EventArgs.Empty);
 
             ExceptionInspector inspector = host.DockPanel.Contents.OfType<ExceptionInspector>().Single();
             Assert.Same(row.Tag, inspector.SelectedObject);

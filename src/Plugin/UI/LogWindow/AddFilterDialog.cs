@@ -163,9 +163,12 @@ namespace Plugin.UI.LogWindow
                     break;
                 case "StringMatchFilter":
                     StringMatchFilter filter3 = new StringMatchFilter();
-                    // Both texts are copied as typed, so a blank box gives an empty string rather
-                    // than null.
-                    filter3.RegexToMatch = textValue1.Text;
+                    // A blank regex box leaves the regex unset, since log4net tries the regex first
+                    // and an empty one matches every message.
+                    if ( textValue1.Text.Length > 0 )
+                    {
+                        filter3.RegexToMatch = textValue1.Text;
+                    }
                     filter3.StringToMatch = textValue2.Text;
                     this.newFilter = filter3;
                     break;

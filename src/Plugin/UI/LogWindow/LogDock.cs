@@ -157,10 +157,12 @@ namespace Plugin.UI.LogWindow
             }
 
             // Filters are re-added in list order, so the appender's filter chain follows the order
-            // shown in the list.
+            // shown in the list. ClearFilters leaves each filter's Next linked, so it is unlinked
+            // before the filter is added again.
             appender.ClearFilters();
             foreach ( FilterHolder holder in filters )
             {
+                holder.Filter.Next = null;
                 appender.AddFilter( holder.Filter );
                 holder.Filter.ActivateOptions();
             }
