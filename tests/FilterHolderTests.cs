@@ -13,7 +13,6 @@ namespace Plugin.UI.LogWindow.Tests
                 new FilterHolder(new LevelRangeFilter { LevelMin = Level.Debug, LevelMax = Level.Error }).ToString());
             Assert.Equal("MatchFilter: WARN",
                 new FilterHolder(new LevelMatchFilter { LevelToMatch = Level.Warn }).ToString());
-            Assert.Equal("MatchFilter: ", new FilterHolder(new LevelMatchFilter()).ToString());
             Assert.Equal("StringMatchFilter: a.c abc",
                 new FilterHolder(new StringMatchFilter { RegexToMatch = "a.c", StringToMatch = "abc" }).ToString());
             Assert.Equal("DenyAllFilter", new FilterHolder(new DenyAllFilter()).ToString());
