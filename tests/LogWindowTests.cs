@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using log4net;
 using log4net.Core;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
@@ -74,6 +75,16 @@ namespace Plugin.UI.LogWindow.Tests
             LogDock dock = Open();
             ContextMenu(dock, "Rensa");
             Assert.Empty(List(dock).Items);
+        }
+
+        [Fact]
+        public void SettingsOkWithoutTheListViewAppenderOnlyClosesThePanel()
+        {
+            LogManager.ResetConfiguration();
+            LogDock dock = Open();
+            ContextMenu(dock, "Inställningar...");
+            Ui.Find<Button>(dock, "buttonOk").PerformClick();
+            Assert.False(Ui.Find<Panel>(dock, "panelFilters").Visible);
         }
 
         [Fact]

@@ -139,6 +139,13 @@ namespace Plugin.UI.LogWindow
 
         private void buttonOk_Click( object sender, EventArgs e )
         {
+            // Without a ListViewAppender there is nothing to apply, so Ok only closes the panel.
+            if ( appender == null )
+            {
+                panelFilters.Visible = false;
+                return;
+            }
+
             // This cast assumes the appender uses a PatternLayout. ActivateOptions must come after
             // the property changes for the new pattern to take effect, and rows already shown keep
             // their old text.
