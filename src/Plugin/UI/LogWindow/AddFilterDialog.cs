@@ -111,7 +111,7 @@ namespace Plugin.UI.LogWindow
                     textValue1.Visible = false;
                     textValue2.Visible = false;
                     comboValue1.Visible = true;
-                    comboValue2.Visible = true;
+                    comboValue2.Visible = false;
                     break;
                 case "StringMatchFilter":
                     labelValue1.Text = "Regexp att matcha...";
