@@ -241,12 +241,14 @@ namespace Plugin.UI.LogWindow
 
         private void buttonAddFilter_Click( object sender, EventArgs e )
         {
-            AddFilterDialog addFilterDialog = new AddFilterDialog();
-            addFilterDialog.ShowDialog();
-            // NewFilter is null when the dialog was closed without Ok.
-            if ( addFilterDialog.NewFilter != null )
+            using ( AddFilterDialog addFilterDialog = new AddFilterDialog() )
             {
-                listFilters.Items.Add( new FilterHolder( addFilterDialog.NewFilter ) );
+                addFilterDialog.ShowDialog();
+                // NewFilter is null when the dialog was closed without Ok.
+                if ( addFilterDialog.NewFilter != null )
+                {
+                    listFilters.Items.Add( new FilterHolder( addFilterDialog.NewFilter ) );
+                }
             }
         }
 
