@@ -622,11 +622,7 @@ namespace Plugin.UI.LogWindow
         /// </summary>
         private void syncList()
         {
-             object syncObject;
-            // Monitor.Enter together with Exit in the finally block works the same way as a lock
-            // statement.
-            System.Threading.Monitor.Enter(syncObject = syncRoot);
-            try
+            lock ( syncRoot )
             {
                 while ( loggingEventQueue.Count > 0 )
                 {
@@ -663,10 +659,6 @@ namespace Plugin.UI.LogWindow
                     // C, B, A, newest first.
                     listLog.Items.Insert( 0, item );
                 }
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(syncObject);
             }
         }
 
