@@ -151,30 +151,29 @@ namespace Plugin.UI.LogWindow
             switch ( comboFilterType.SelectedItem.ToString() )
             {
                 case "LevelRangeFilter":
-                    LevelRangeFilter filter1 = new LevelRangeFilter();
-                    filter1.LevelMin = (Level)comboValue1.SelectedItem;
-                    filter1.LevelMax = (Level)comboValue2.SelectedItem;
-                    this.newFilter = filter1;
+                    LevelRangeFilter rangeFilter = new LevelRangeFilter();
+                    rangeFilter.LevelMin = (Level)comboValue1.SelectedItem;
+                    rangeFilter.LevelMax = (Level)comboValue2.SelectedItem;
+                    this.newFilter = rangeFilter;
                     break;
                 case "LevelMatchFilter":
-                    LevelMatchFilter filter2 = new LevelMatchFilter();
-                    filter2.LevelToMatch = (Level)comboValue1.SelectedItem;
-                    this.newFilter = filter2;
+                    LevelMatchFilter matchFilter = new LevelMatchFilter();
+                    matchFilter.LevelToMatch = (Level)comboValue1.SelectedItem;
+                    this.newFilter = matchFilter;
                     break;
                 case "StringMatchFilter":
-                    StringMatchFilter filter3 = new StringMatchFilter();
+                    StringMatchFilter stringFilter = new StringMatchFilter();
                     // A blank regex box leaves the regex unset, since log4net tries the regex first
                     // and an empty one matches every message.
                     if ( textValue1.Text.Length > 0 )
                     {
-                        filter3.RegexToMatch = textValue1.Text;
+                        stringFilter.RegexToMatch = textValue1.Text;
                     }
-                    filter3.StringToMatch = textValue2.Text;
-                    this.newFilter = filter3;
+                    stringFilter.StringToMatch = textValue2.Text;
+                    this.newFilter = stringFilter;
                     break;
                 case "DenyAllFilter":
-                    DenyAllFilter filter4 = new DenyAllFilter();
-                    this.newFilter = filter4;
+                    this.newFilter = new DenyAllFilter();
                     break;
                 default:
                     break;
