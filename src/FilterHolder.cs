@@ -38,7 +38,7 @@ class FilterHolder
         }
         else if (_filter is DenyAllFilter)
         {
-            return string.Format("DenyAllFilter");
+            return "DenyAllFilter";
         }
 
         // Any other filter type falls back to its own ToString, which gives the type name.
